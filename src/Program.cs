@@ -1,0 +1,97 @@
+using System;
+using System.IO;
+
+namespace ConsoleApplicationSydenix
+{
+    class Program
+    {
+        static void Main(string[] args)
+        {
+            int start;
+            int count_start = 0;
+            int count_end = 0x1800;
+            string fName1 = "first.txt";
+            string fName2 = "first.txt";
+            string outFile = "last.bin";
+            FileStream fs1, fs2, outputFile;
+            FileNotFoundException ex;
+            int counter;
+
+            // Only exactly five arguments replace the defaults. Any other count uses the built-in
+            // names and offsets.
+            if (args.Length == 5)
+            {
+                fName1 = args[0];
+                // Offsets are hex without a prefix, so "1800" gives 6144.
+                count_start = Int32.Parse(args[1], System.Globalization.NumberStyles.HexNumber);
+                fName2 = args[2];
+                count_end = Int32.Parse(args[3], System.Globalization.NumberStyles.HexNumber);
+                outFile = args[4];
+            }
+            try
+            {
+                fs1 = new FileStream(fName1, FileMode.Open);
+            }
+            catch (FileNotFoundException ex1)
+            {
+                ex = ex1;
+                Console.WriteLine(ex.Message);
+                return;
+            }
+            // FileMode.Create overwrites an existing output file.
+            outputFile = new FileStream(outFile, FileMode.Create);
+            for (counter = 0; counter < (count_start); counter++)
+            {
+                outputFile.WriteByte((byte)0xFF);
+            }
+
+            do
+            {
+                start = fs1.ReadByte();
+                if (start != -1)
+                {
+                    outputFile.WriteByte((byte)start);
+                    count_start++;
+                }
+            }
+            while (start != -1 && (count_start < count_end));
+
+            fs1.Close();
+            try
+            {
+                fs2 = new FileStream(fName2, FileMode.Open);
+            }
+            catch (FileNotFoundException ex2)
+            {
+                ex = ex2;
+                Console.WriteLine(ex.Message);
+                return;
+            }
+            // start is still a data byte only when the copy stopped on reaching count_end rather
+            // than at the end of file1.
+            if (start!= (-1))
+                Console.WriteLine("File2 overlay file1");
+
+            // Pads from the current output position up to count_end. Nothing is written when file1
+            // already filled that far.
+            for (counter = count_start; counter < count_end; counter++)
+            {
+                outputFile.WriteByte((byte)0xFF);
+            }
+            do
+            {
+                start = fs2.ReadByte();
+                if (start != -1)
+                {
+                    outputFile.WriteByte((byte)start);
+                    count_start++;
+                }
+            }
+            while (start != -1);
+
+            fs2.Close();
+            outputFile.Close();
+
+        }
+    }
+}
