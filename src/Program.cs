@@ -65,6 +65,7 @@ namespace ConsoleApplicationSydenix
             {
                 ex = ex2;
                 Console.WriteLine(ex.Message);
+                outputFile.Close();
                 return;
             }
             // start is still a data byte only when the copy stopped on reaching count_end rather

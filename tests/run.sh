@@ -17,10 +17,10 @@ overlay() {
     printf ABCDEF >long
     out=$(run long 1 b 4 o2) && [ "$out" = "File2 overlay file1" ] && { ff 1; printf ABC; printf CD; } | cmp - o2
 }
-# A missing FILE1 stops before OUT is made; a missing FILE2 is named too.
+# A missing FILE1 stops before OUT is made; a missing FILE2 is named too and OUT keeps what was written.
 missing() {
     out=$(run nofile1 0 b 4 o3) && [[ $out == *"Could not find file"*nofile1* ]] && [ ! -e o3 ] &&
-        out=$(run a 0 nofile2 4 o4) && [[ $out == *"Could not find file"*nofile2* ]]
+        out=$(run a 0 nofile2 4 o4) && [[ $out == *"Could not find file"*nofile2* ]] && printf AB | cmp - o4
 }
 defaults() {
     mkdir d && cp a d/first.txt && out=$(cd d && run) && [ -z "$out" ] &&
