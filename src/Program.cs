@@ -14,7 +14,6 @@ namespace ConsoleApplicationSydenix
             string fName2 = "first.txt";
             string outFile = "last.bin";
             FileStream fs1, fs2, outputFile;
-            FileNotFoundException ex;
             int counter;
 
             // Only exactly five arguments replace the defaults. Any other count uses the built-in
@@ -32,9 +31,8 @@ namespace ConsoleApplicationSydenix
             {
                 fs1 = new FileStream(fName1, FileMode.Open);
             }
-            catch (FileNotFoundException ex1)
+            catch (FileNotFoundException ex)
             {
-                ex = ex1;
                 Console.WriteLine(ex.Message);
                 return;
             }
@@ -61,9 +59,8 @@ namespace ConsoleApplicationSydenix
             {
                 fs2 = new FileStream(fName2, FileMode.Open);
             }
-            catch (FileNotFoundException ex2)
+            catch (FileNotFoundException ex)
             {
-                ex = ex2;
                 Console.WriteLine(ex.Message);
                 outputFile.Close();
                 return;
