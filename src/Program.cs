@@ -38,9 +38,9 @@ namespace ConsoleApplicationSydenix
             }
             // FileMode.Create overwrites an existing output file.
             outputFile = new FileStream(outFile, FileMode.Create);
-            for (counter = 0; counter < (count_start); counter++)
+            for (counter = 0; counter < count_start; counter++)
             {
-                outputFile.WriteByte((byte)0xFF);
+                outputFile.WriteByte(0xFF);
             }
 
             do
@@ -52,7 +52,7 @@ namespace ConsoleApplicationSydenix
                     count_start++;
                 }
             }
-            while (start != -1 && (count_start < count_end));
+            while (start != -1 && count_start < count_end);
 
             fs1.Close();
             try
@@ -67,14 +67,14 @@ namespace ConsoleApplicationSydenix
             }
             // start is still a data byte only when the copy stopped on reaching count_end rather
             // than at the end of file1.
-            if (start!= (-1))
+            if (start != -1)
                 Console.WriteLine("File2 overlay file1");
 
             // Pads from the current output position up to count_end. Nothing is written when file1
             // already filled that far.
             for (counter = count_start; counter < count_end; counter++)
             {
-                outputFile.WriteByte((byte)0xFF);
+                outputFile.WriteByte(0xFF);
             }
             do
             {
