@@ -7,7 +7,7 @@ namespace ConsoleApplicationSydenix
     {
         static void Main(string[] args)
         {
-            int start;
+            int currentByte;
             int count_start = 0;
             int count_end = 0x1800;
             string fName1 = "first.txt";
@@ -45,14 +45,14 @@ namespace ConsoleApplicationSydenix
 
             do
             {
-                start = fs1.ReadByte();
-                if (start != -1)
+                currentByte = fs1.ReadByte();
+                if (currentByte != -1)
                 {
-                    outputFile.WriteByte((byte)start);
+                    outputFile.WriteByte((byte)currentByte);
                     count_start++;
                 }
             }
-            while (start != -1 && count_start < count_end);
+            while (currentByte != -1 && count_start < count_end);
 
             fs1.Close();
             try
@@ -65,9 +65,9 @@ namespace ConsoleApplicationSydenix
                 outputFile.Close();
                 return;
             }
-            // start is still a data byte only when the copy stopped on reaching count_end rather
+            // currentByte is still a data byte only when the copy stopped on reaching count_end rather
             // than at the end of file1.
-            if (start != -1)
+            if (currentByte != -1)
                 Console.WriteLine("File2 overlay file1");
 
             // Pads from the current output position up to count_end. Nothing is written when file1
@@ -78,14 +78,14 @@ namespace ConsoleApplicationSydenix
             }
             do
             {
-                start = fs2.ReadByte();
-                if (start != -1)
+                currentByte = fs2.ReadByte();
+                if (currentByte != -1)
                 {
-                    outputFile.WriteByte((byte)start);
+                    outputFile.WriteByte((byte)currentByte);
                     count_start++;
                 }
             }
-            while (start != -1);
+            while (currentByte != -1);
 
             fs2.Close();
             outputFile.Close();
